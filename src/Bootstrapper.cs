@@ -6,6 +6,7 @@ using FenveLia.FA9600.Shell.Views;
 using Prism.Modularity;
 using Prism.Regions;
 using Prism.Unity;
+using Unity;
 
 namespace FenveLia.FA9600.Shell
 {

@@ -4,8 +4,8 @@ using FenveLia.FA9600.Core.Helpers;
 using FenveLia.FA9600.Core.Models;
 using FenveLia.FA9600.Enums.Status;
 using FenveLia.FA9600.ViewBase.Models;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
 using Prism.Regions;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
@@ -119,11 +119,11 @@ namespace FenveLia.FA9600.Shell.ViewModels
                 {
                     switch (val)
                     {
-                        case ThermalStatus.Status_Normal:
+                        case Enums.Status.ThermalStatus.Status_Normal:
                             return "";
-                        case ThermalStatus.Status_Warning:
+                        case Enums.Status.ThermalStatus.Status_Warning:
                             return "WARNING: High Temperature.";
-                        case ThermalStatus.Status_Stop:
+                        case Enums.Status.ThermalStatus.Status_Stop:
                             return "ERROR: Thermal Shutdown occurred at 105℃.";
                         default:
                             return "";
@@ -133,7 +133,7 @@ namespace FenveLia.FA9600.Shell.ViewModels
                 .AddTo(Disposable);
             ThermalStatus.Subscribe(val =>
             {
-                if (val == ThermalStatus.Status_Stop)
+                if (val == Enums.Status.ThermalStatus.Status_Stop)
                 {
                     MessageBox.Show(LauncherName.Value + " (" + RemoteHost.Value + ") stopped due to high temperature. The temperature reached 105℃.", "Temperature abnormality", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
