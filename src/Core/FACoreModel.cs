@@ -1,7 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using FenveLia.FA9600.Enums.Status;
 
 namespace FenveLia.FA9600.Core.Models
@@ -24,6 +28,8 @@ namespace FenveLia.FA9600.Core.Models
     {
         public static FACoreModel Instance { get; } = new FACoreModel();
 
+        private const int UnitPort = 9600;
+
         private string shellTitle;
         private string launcherName;
         private bool connected;
@@ -41,12 +47,56 @@ namespace FenveLia.FA9600.Core.Models
         public FAParameter Parameter { get; } = new FAParameter();
 
         /// <summary>
-        /// 起動引数を取り込む
+        /// 起動引数を取り込み、ユニットに接続する
         /// </summary>
         public void Initialize()
         {
             LauncherName = StartUpArguments.Instance.LauncherName;
-            ObservableControler.IPAddress = StartUpArguments.Instance.IPAddress;
+            var address = ObservableControler.IPAddress = StartUpArguments.Instance.IPAddress;
+            if (address != null)
+            {
+                Task.Run(() => Connect(address));
+            }
+        }
+
+        // ユニットから "Name=Value" の行を受信する
+        private void Connect(IPAddress address)
+        {
+            try
+            {
+                using (var client = new TcpClient(address.AddressFamily))
+                {
+                    client.Connect(address, UnitPort);
+                    Connected = true;
+                    var reader = new StreamReader(client.GetStream());
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        Apply(line);
+                    }
+                }
+            }
+            finally
+            {
+                Connected = false;
+            }
+        }
+
+        private void Apply(string line)
+        {
+            var pair = line.Split(new[] { '=' }, 2);
+            if (pair.Length < 2)
+            {
+                return;
+            }
+            if (pair[0] == "UnitName")
+            {
+                Parameter.Setting.Common.Unit.UnitName = pair[1];
+            }
+            else if (pair[0] == "Thermal" && Enum.IsDefined(typeof(ThermalStatus), pair[1]))
+            {
+                Parameter.Status.Common.UnitStatus.Thermal = (ThermalStatus)Enum.Parse(typeof(ThermalStatus), pair[1]);
+            }
         }
     }
 
