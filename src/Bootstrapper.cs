@@ -24,7 +24,7 @@ namespace FenveLia.FA9600.Shell
             // Core生成
             FACoreModel.Instance.Initialize();
 
-            var manager = (RegionManager)Container.Resolve<IRegionManager>();
+            var manager = Container.Resolve<IRegionManager>();
 
             // モジュール読み込み
             ModuleHelper.LoadModuleOnce("MainUnitModule");

@@ -100,8 +100,8 @@ namespace FenveLia.FA9600.Shell.ViewModels
                 .ToReadOnlyReactivePropertySlim()
                 .Subscribe(state =>
                 {
-                    var container = (UnityContainer)ServiceLocator.Current.GetInstance<IUnityContainer>();
-                    var manager = (RegionManager)container.Resolve<IRegionManager>();
+                    var container = ServiceLocator.Current.GetInstance<IUnityContainer>();
+                    var manager = container.Resolve<IRegionManager>();
                     UiContext.Invoke(() =>
                     {
                         manager.RequestNavigate(RegionName.MainRegion, state ? "VideoTopView" : "MainUnitTopView"); //Connected(Push,Pop) 
