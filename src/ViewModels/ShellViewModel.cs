@@ -59,15 +59,15 @@ namespace FenveLia.FA9600.Shell.ViewModels
 
         public PopupWindowController Debug { get; } = new PopupWindowController(new NotificationContent() { Title = "Debug", ViewName = "DebuggerView", ModuleName = "DebuggerModule" });
         public PopupWindowController About { get; } = new PopupWindowController(new NotificationContent() { Title = "About", ViewName = "AboutView", ModuleName = "AboutModule" });
-        public PopupWindowController Inhibit { get; } = new PopupWindowController(new ConfirmationContent() { Title = "Inhibit", ViewName = "InhibitView", ModuleName = "InhibitModule", Action = notification => { _ = notification.Content; } });
+        public PopupWindowController Inhibit { get; } = new PopupWindowController(new ConfirmationContent() { Title = "Inhibit", ViewName = "InhibitView", ModuleName = "InhibitModule", Action = notification => { } });
         public PopupWindowController Update { get; } = new PopupWindowController(new NotificationContent() { Title = "Update", ViewName = "UpdateTopView", ModuleName = "UpdateModule" });
         public PopupWindowController SystemMode { get; } = new PopupWindowController(new NotificationContent() { Title = "MU Operation", ViewName = "ModeChangeView", ModuleName = "UpdateModule" });
 
         public ShellViewModel()
         {
-            var fileInfo = FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location);
+            var fileInfo = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
             var productVersion = string.Format("{0}.{1:D2}.{2:D2}", fileInfo.FileMajorPart, fileInfo.FileMinorPart, fileInfo.FileBuildPart);
-            var updateDate = new FileInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).CreationTime;
+            var updateDate = new FileInfo(Assembly.GetExecutingAssembly().Location).CreationTime;
 
             CoreModel.Version = string.Format("{0}{1}_{2:yy/MM/dd_HH:mm:ss}", Conditional(), productVersion, updateDate);
             CoreModel.ShellTitle = CreateTitle(productVersion, StartUpArguments.Instance.DebugMode);
@@ -91,7 +91,6 @@ namespace FenveLia.FA9600.Shell.ViewModels
                 .ToReadOnlyReactivePropertySlim()
                 .AddTo(Disposable);
             Title = CoreModel.ObserveProperty(model => model.ShellTitle, true)
-                .Select(val => val)
                 .CombineLatest(RemoteHost, LauncherName, (title, ip, name) => $"{title} ({ip}:{name})")
                 .ToReactiveProperty()
                 .AddTo(Disposable);
